@@ -1,0 +1,20 @@
+/*
+ * A MonoBehaviour whose Start and Update methods have empty bodies.
+ */
+using UnityEngine;
+
+public class ColorFrom : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,65 @@
+/*
+ * Lays out a background grid at start: 14 columns, each made of five copies of _Patterns[1]. One
+ * copy sits at each of the five pattern pointers' heights, and the columns run along x from the
+ * first pointer.
+ */
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ScreenPatternHandler : MonoBehaviour {
+	
+	public GameObject[] _Patterns;
+	public Transform[] _PatternPointers;
+	
+	List<GameObject> patternList = new List<GameObject>();
+	// Use this for initialization
+	void Start () {
+		LoadPatterns();
+	}
+	
+	void LoadPatterns()
+	{
+		// Needs at least two entries in _Patterns and five in _PatternPointers.
+		for(int i = 0; i < 14; i++)
+		{
+			GameObject pattern = (GameObject)Instantiate(_Patterns[1]);
+			// Only the first-row copy of each column is kept in the list; the list exists to space
+			// the next column from the one before it.
+			patternList.Add(pattern);
+			
+			Vector3 randPos = _PatternPointers[0].transform.position;
+			
+			if(patternList.Count > 1)
+			{	
+				randPos = patternList[patternList.Count-2].transform.position;
+				// The gap adds 7 × bounds.max.x for the new sprite and for the previous one; with
+				// 0.5 for each, the columns sit 3.5 + 3.5 = 7 units apart.
+				randPos.x += ((patternList[patternList.Count-1].gameObject.GetComponent<SpriteRenderer>().sprite.bounds.max.x * 3.5f)*2)
+					+ ((patternList[patternList.Count-2].gameObject.GetComponent<SpriteRenderer>().sprite.bounds.max.x * 3.5f)*2);
+			}
+
+			pattern.transform.position = randPos;
+			
+			GameObject pattern1 = (GameObject)Instantiate(_Patterns[1]);
+			
+			// Each later copy reuses the column's x and takes only the pointer's y.
+			randPos.y = _PatternPointers[1].transform.position.y;
+			pattern1.transform.position = randPos;
+			
+			GameObject pattern2 = (GameObject)Instantiate(_Patterns[1]);
+			
+			randPos.y = _PatternPointers[2].transform.position.y;
+			pattern2.transform.position = randPos;
+			
+			GameObject pattern3 = (GameObject)Instantiate(_Patterns[1]);
+			
+			randPos.y = _PatternPointers[3].transform.position.y;
+			pattern3.transform.position = randPos;
+			
+			GameObject pattern4 = (GameObject)Instantiate(_Patterns[1]);
+			
+			randPos.y = _PatternPointers[4].transform.position.y;
+			pattern4.transform.position = randPos;
+		}
+	}
+}
