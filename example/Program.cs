@@ -162,6 +162,8 @@ static class Program
 					Console.WriteLine("text " + name + " \"" + ((TextMesh)c).text + "\"" + Looks(g, null) + " alpha " + F(((TextMesh)c).color.a));
 				else if (c is Image && ((Image)c).type == Image.Type.Filled)
 					Console.WriteLine("bar " + name + " " + F(((Image)c).fillAmount));
+				else if (c is Image && ((Image)c).sprite != null)
+					Console.WriteLine("image " + name + " " + ((Image)c).sprite + Looks(g, null));
 				else if (c is RawImage)
 					Console.WriteLine("image " + name + " " + ((RawImage)c).texture + " color " + ((RawImage)c).color);
 				else if (c is Button)

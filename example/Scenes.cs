@@ -152,10 +152,9 @@ static class Scenes
 		grow.x = grow.y = 1.2f;
 		grow.z = 1;
 		menu._InstructionPanel = Off(Ui("InstructionPanel", canvas, 640, 360));
-		Label("InstructionText", menu._InstructionPanel, "Tap to toss the ball, then swipe through it to hit it.");
+		Tween<ColorTo>(Label("InstructionText", menu._InstructionPanel, "Tap to toss the ball, then swipe through it to hit it.").gameObject, 0, 1).color = new Color(1, 0.8f, 0);
 		Btn("CloseInstructions", menu._InstructionPanel, menu, "OnInstructionCloseBtnClicked");
 		menu._pleasewaitText = Off(Label("PleaseWait", canvas, "Please wait...", 640, 200).gameObject);
-		Tween<ColorTo>(menu._pleasewaitText, 0, 1).color = new Color(1, 0.8f, 0);
 		GameObject options = Off(Ui("OptionsPanel", canvas, 640, 360));
 		Btn("Options", canvas, options, "SetActive", true, 1100, 650);
 		Option option = options.AddComponent<Option>();
@@ -172,7 +171,7 @@ static class Scenes
 		root.AddComponent<Canvas>();
 		Store store = root.AddComponent<Store>();
 		store._Bats = bats;
-		GameObject panel = Ui("StorePanel", root, 640, 360);
+		GameObject panel = Ui("StorePanel", root);
 		store._CoinsTxt = Label("StoreCoins", panel, "0", 1100, 650);
 		store._notEnoughText = Label("NotEnough", panel, "Not enough coins!");
 		store._watchVideoButton = Btn("WatchVideo", panel, store, "OnWatchVideoClicked");
@@ -192,7 +191,7 @@ static class Scenes
 		batTab._PowerProgress = Bar("Power", tab);
 		batTab._StrengthProgress = Bar("Strength", tab);
 		batTab._Coinstext = Label("Price", tab, "");
-		batTab._BuyBtn = Go(Btn("BuyButton", tab, batTab, "OnBuyClicked"));
+		batTab._BuyBtn = Off(Go(Btn("BuyButton", tab, batTab, "OnBuyClicked")));
 		Ui("BuyIcon", batTab._BuyBtn).AddComponent<Image>();
 		Label("BuyText", batTab._BuyBtn, "Buy");
 		batTab._SelectBtn = Go(Btn("SelectButton", tab, batTab, "OnSelectClicked"));
@@ -343,7 +342,9 @@ static class Scenes
 		Label("FPS", hud, "", 60, 20).gameObject.AddComponent<HUDFPS>().fpsText = GameObject.Find("FPS").GetComponent<Text>();
 		gameplay._InstructionPanel = Off(Ui("InstructionPanel", hud, 640, 360));
 		Label("InstructionText", gameplay._InstructionPanel, "Swipe through the ball to hit it!");
-		HandMoveScript hand = Ui("Hand", gameplay._InstructionPanel).AddComponent<HandMoveScript>();
+		Image handImage = Ui("Hand", gameplay._InstructionPanel).AddComponent<Image>();
+		handImage.sprite = Pic("Hand", 80, 80);
+		HandMoveScript hand = handImage.gameObject.AddComponent<HandMoveScript>();
 		hand.pointA = Ui("HandFrom", gameplay._InstructionPanel, -200, -100);
 		hand.pointB = Ui("HandTo", gameplay._InstructionPanel, 200, 100);
 		hand.speed = 1.5f;

@@ -330,7 +330,7 @@ public class BallManager : MonoBehaviour
 
 				if (ScoreHandler.Instance.TurnProgress <= 0)
 				{
-
+					_BallState = BallState.eNONE;
 					OnGameOver();
 				}
 				else
