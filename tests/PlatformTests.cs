@@ -8,10 +8,11 @@ public class PlatformTests
 	public void ARewardedVideoAnswerReachesTheStore()
 	{
 		var player = new Player();
-		string output = player.Play(ToMenu, "click Store", "click WatchVideo", "show", "wait 0.1", "show");
+		string output = player.Play(ToMenu, "click Store", "click WatchVideo", "show");
 		Assert.Contains("request Show_Video_Ads", output);
+		Assert.Contains("text StoreCoins \"100\"", output);
+		Assert.Contains("button WatchVideo at", output);
 		Assert.Equal("100", player.Saved()["TotalCoins"]);
-		Assert.StartsWith("text StoreCoins \"100\"", Player.Line(output, "text StoreCoins"));
 	}
 
 	[Fact]

@@ -41,14 +41,9 @@ sealed class Player
 		return File.ReadAllLines(Path.Combine(Data, "prefs.txt")).Select(l => l.Split('\t')).ToDictionary(p => p[0], p => p[2]);
 	}
 
-	/// <summary>The lines that the last show printed.</summary>
-	public static string[] Screen(string output)
+	/// <summary>What each show printed, in order.</summary>
+	public static string[] Shows(string output)
 	{
-		return output.Substring(output.LastIndexOf("scene ")).Split('\n');
-	}
-
-	public static string Line(string output, string start)
-	{
-		return Screen(output).FirstOrDefault(l => l.StartsWith(start));
+		return output.Split("scene ")[1..];
 	}
 }
