@@ -106,7 +106,7 @@ public class GameplayHUD : MonoBehaviour {
 			if (totalHitCount == _LevelHitCount.Length)
 				totalHitCount = 0;
 
-			_LevelText.text = "Level: " + PlayerPrefs.GetInt ("Level") + "  Hit: " + PlayerPrefs.GetInt ("LevelProgress") + "/" + _LevelHitCount [totalHitCount];
+			_LevelText.GetComponent<LevelText> ().SetLevel ("Level: " + PlayerPrefs.GetInt ("Level") + "  Hit: " + PlayerPrefs.GetInt ("LevelProgress") + "/" + _LevelHitCount [totalHitCount]);
 		}
 	}
 

@@ -305,21 +305,7 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta = new Vector2(100, 100);
 
-		public Rect rect
-		{
-			get
-			{
-				var fitter = GetComponent<UI.ContentSizeFitter>();
-				var layout = GetComponent<UI.HorizontalLayoutGroup>();
-				if (fitter != null && fitter.enabled && layout != null)
-				{
-					var items = children.Where(c => c.go.active).ToList();
-					sizeDelta.x = layout.padding.left + layout.padding.right + layout.spacing * Math.Max(0, items.Count - 1)
-						+ items.Sum(c => c is RectTransform ? ((RectTransform)c).sizeDelta.x : 0);
-				}
-				return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
-			}
-		}
+		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

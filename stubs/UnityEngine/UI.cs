@@ -81,8 +81,15 @@ namespace UnityEngine.UI
 		public float spacing;
 	}
 
+	/// <summary>Sizes its layout group's width from the children, each frame while enabled.</summary>
 	public class ContentSizeFitter : Behaviour
 	{
+		void Update()
+		{
+			var layout = GetComponent<HorizontalLayoutGroup>();
+			var items = transform.children.Where(c => c.gameObject.activeSelf).OfType<RectTransform>().ToList();
+			((RectTransform)transform).sizeDelta.x = layout.padding.left + layout.padding.right + layout.spacing * Math.Max(0, items.Count - 1) + items.Sum(c => c.sizeDelta.x);
+		}
 	}
 }
 
