@@ -149,7 +149,7 @@ static class Program
 		foreach (GameObject g in Engine.Live())
 		{
 			string name = g.name;
-			if (name.EndsWith("(Clone)") && g.transform.parent == null)
+			if (name.EndsWith("(Clone)"))
 				made[name] = made.TryGetValue(name, out int n) ? n + 1 : 1;
 			foreach (Component c in g.GetComponents<Component>())
 			{
@@ -176,7 +176,7 @@ static class Program
 					bool seen = screen.x >= 0 && screen.x <= Screen.width && screen.y >= 0 && screen.y <= Screen.height;
 					if (seen || ((Rigidbody2D)c).velocity.magnitude > 0.01f || ((Rigidbody2D)c).isKinematic)
 						Console.WriteLine("body " + name + " at " + At(g.transform.position) + " screen " + At(screen)
-							+ (seen ? "" : " (off screen)") + " moving " + At(((Rigidbody2D)c).velocity));
+							+ (seen ? "" : " (off screen)") + (((Rigidbody2D)c).isKinematic ? " kinematic" : " moving " + At(((Rigidbody2D)c).velocity)));
 				}
 			}
 		}
