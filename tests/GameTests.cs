@@ -15,7 +15,7 @@ public class GameTests
 	/// <summary>The hit, then misses until the turn bar is empty and the result screen shows.</summary>
 	public static string[] ToResults(params string[] after)
 	{
-		return Hit("wait 8", "click TapButton", "wait 5", "click TapButton", "wait 5", "click TapButton", "wait 5", "wait 3").Concat(after).ToArray();
+		return Hit("wait 8", "click TapButton", "wait 5", "click TapButton", "wait 5", "click TapButton", "wait 5").Concat(after).ToArray();
 	}
 
 	static int Distance(Player player) { return int.Parse(player.Saved()["HighestsDistance"]); }

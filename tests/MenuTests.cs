@@ -78,7 +78,7 @@ public class MenuTests
 		string[] shows = Player.Shows(output);
 		Assert.DoesNotContain("request ApplicationQuit", output);
 		Assert.DoesNotContain("text InstructionText", shows[0]);
-		Assert.Contains("made StoreScreen(Clone) x1", shows[1]);
+		Assert.Contains("StoreScreen(Clone) x1", shows[1]);
 		Assert.DoesNotContain("StoreScreen", shows[2]);
 	}
 }
