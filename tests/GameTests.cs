@@ -73,6 +73,15 @@ public class GameTests
 	}
 
 	[Fact]
+	public void InThemeThreeTheBallsBottomAndMiddleCollidersTakeTheSwipe()
+	{
+		string output = new Player().Prefs("BestLevel", 12, "Theme2", 1, "Theme3", 1).Play(Hit("wait 8", "show").Select(l => l.Replace("Theme1", "Theme3")).ToArray());
+		Assert.Contains("sound wood", output);
+		Assert.Contains("text ScoreText \"175\"", output);
+		Assert.DoesNotContain("LevelText", output);
+	}
+
+	[Fact]
 	public void TheSelectedBatsPowerSendsTheBallFarther()
 	{
 		var plain = new Player();
