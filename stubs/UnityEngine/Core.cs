@@ -178,7 +178,7 @@ namespace UnityEngine
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
-			Engine.invokes.Add(new Engine.Call2(this, methodName, Time.time + time, repeatRate));
+			Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, repeatRate));
 		}
 
 		public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
