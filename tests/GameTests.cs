@@ -52,8 +52,8 @@ public class GameTests
 	public void EveryFewTapsTheLevelRises()
 	{
 		var player = new Player();
-		string[] shows = Player.Shows(player.Play(Menu, "click Theme1", "wait 0.5", "click TapButton", "show", "wait 5", "click TapButton", "show"));
-		Assert.Contains("text LevelText \"Level: 1  Hit: 1/2\"", shows[0]);
+		string[] shows = Player.Shows(player.Play(Menu, "click Theme1", "wait 0.5", "click TapButton", "wait 0.6", "show", "wait 5", "click TapButton", "show"));
+		Assert.Contains("text LevelText \"Level: 1  Hit: 1/2\" at (150, 680) scale 0.8", shows[0]);
 		Assert.Contains("text LevelText \"Level: 2  Hit: 0/3\"", shows[1]);
 		Assert.Equal("2", player.Saved()["BestLevel"]);
 	}
@@ -97,10 +97,12 @@ public class GameTests
 	{
 		var player = new Player();
 		string[] shows = Player.Shows(player.Play(Hit("wait 6.5", "show", "wait 2", "show")));
-		foreach (string part in new[] { "text ScoreText \"665\"", "text Comment \"Good Shot\"", "text ScoreEffect(Clone) \"+665\"", "text BestDist \"Best Dist : 665 ft\"",
+		foreach (string part in new[] { "text ScoreText \"665\"", "text Comment \"Good Shot\"", "text ScoreEffect(Clone) \"+665\" at (635.77, 220.37) alpha 0.89", "text BestDist \"Best Dist : 665 ft\"",
 			"sprite Flag Flag at (133.47, -2)", "bar TurnBar 1" })
 			Assert.Contains(part, shows[0]);
 		Assert.Contains("body BallManager at (4.5, -1)", shows[1]);
+		Assert.Contains("text Comment \"Good Shot\" at (640, 500) scale 0", shows[1]);
+		Assert.DoesNotContain("ScoreEffect", shows[1]);
 		Assert.Contains("button TapButton", shows[1]);
 		Assert.Equal(("665", "665"), (player.Saved()["BestDistance"], player.Saved()["HighestsDistance"]));
 	}
