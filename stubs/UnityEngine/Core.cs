@@ -19,8 +19,6 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public int GetInstanceID() { return id; }
-
 		static object Live(Object o) { return (object)o == null || o.destroyed ? null : o; }
 		public static bool operator ==(Object a, Object b) { return Live(a) == Live(b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
@@ -129,8 +127,6 @@ namespace UnityEngine
 					Engine.Call(c, methodName, value);
 		}
 
-		public bool CompareTag(string value) { return tag == value; }
-
 		public static GameObject Find(string name)
 		{
 			return Engine.Live().FirstOrDefault(g => g.name == name);
@@ -168,8 +164,6 @@ namespace UnityEngine
 					Engine.Call(this, value ? "OnEnable" : "OnDisable");
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return mEnabled && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -195,8 +189,6 @@ namespace UnityEngine
 			co.Advance();
 			return co;
 		}
-
-		public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == this); }
 	}
 
 	public sealed class Coroutine
@@ -312,11 +304,6 @@ namespace UnityEngine
 	public sealed class RangeAttribute : Attribute
 	{
 		public RangeAttribute(float min, float max) { }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute
-	{
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
