@@ -79,7 +79,7 @@ static class Program
 				for (int i = 1; i <= frames && !Engine.HasQuit; i++)
 				{
 					Vector3 at = Vector3.Lerp(from, to, (float)i / frames);
-					ScrollHandler list = Engine.Live().Select(g => g.GetComponent<ScrollHandler>()).FirstOrDefault(s => s != null);
+					ScrollHandler list = Lists().FirstOrDefault();
 					if (list != null)
 						list._ScrollContent.transform.localPosition += new Vector3(at.x - Input.mousePosition.x, 0);
 					Engine.Pointer(at);
@@ -88,7 +88,7 @@ static class Program
 				break;
 			case "release":
 				Engine.Press(false);
-				foreach (ScrollHandler list in Engine.Live().Select(g => g.GetComponent<ScrollHandler>()).Where(s => s != null))
+				foreach (ScrollHandler list in Lists())
 					list.OnMouseUp();
 				Engine.Frame();
 				break;
@@ -107,6 +107,12 @@ static class Program
 				Console.WriteLine("unknown command " + w[0]);
 				break;
 		}
+	}
+
+	/// <summary>The store's scrolling bat lists on the screen.</summary>
+	static IEnumerable<ScrollHandler> Lists()
+	{
+		return Engine.Live().Select(g => g.GetComponent<ScrollHandler>()).Where(s => s != null);
 	}
 
 	/// <summary>The active object of that name; a number after the name picks the Nth (from 1).</summary>
