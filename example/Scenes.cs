@@ -155,14 +155,16 @@ static class Scenes
 		Tween<ColorTo>(Label("InstructionText", menu._InstructionPanel, "Tap to toss the ball, then swipe through it to hit it.").gameObject, 0, 1).color = new Color(1, 0.8f, 0);
 		Btn("CloseInstructions", menu._InstructionPanel, menu, "OnInstructionCloseBtnClicked");
 		menu._pleasewaitText = Off(Label("PleaseWait", canvas, "Please wait...", 640, 200).gameObject);
-		GameObject options = Off(Ui("OptionsPanel", canvas, 640, 360));
-		Btn("Options", canvas, options, "SetActive", true, 1100, 650);
+		GameObject options = Ui("OptionsPanel", null, 640, 360);
+		options.AddComponent<Canvas>();
+		Btn("Options", canvas, menu, "OnOptionClicked", null, 1100, 650);
 		Option option = options.AddComponent<Option>();
 		option._SoundOn = Go(Btn("OptionSoundOn", options, option, "SoundClicked", false));
 		option._SoundOff = Go(Btn("OptionSoundOff", options, option, "SoundClicked", true));
 		option._VibrationOn = Go(Btn("VibrationOn", options, option, "VibrationClicked", false));
 		option._VibrationOff = Go(Btn("VibrationOff", options, option, "VibrationClicked", true));
 		Btn("OptionBack", options, option, "BackClicked");
+		menu._OptionScreen = Engine.Prefab(options);
 	}
 
 	static GameObject StorePrefab()
@@ -200,15 +202,15 @@ static class Scenes
 		Label("UnlockText", batTab._UnlockLevel, "");
 		batTab.watchVideoImage = Pic("WatchVideo", 64, 64);
 		store._BatTab = tab;
-		GameObject packs = Off(Ui("InAppScreen", root, 640, 360));
+		GameObject packs = Ui("InAppScreen", null, 640, 360);
+		packs.AddComponent<Canvas>();
 		InAppScreen inApp = packs.AddComponent<InAppScreen>();
 		inApp._CoinsTxt = Label("PackCoins", packs, "0");
-		inApp._calledScreen = panel;
 		for (int i = 0; i < 3; i++)
 			Btn("Pack" + i, packs, inApp, "OnBuyClicked", i);
 		Btn("PacksClose", packs, inApp, "OnClose");
-		Btn("CoinPacks", panel, packs, "SetActive", true).onClick.AddPersistentListener(panel, "SetActive", false);
-		store._InAppScreen = packs;
+		Btn("CoinPacks", panel, store, "OnInAppClicked");
+		store._InAppScreen = Engine.Prefab(packs);
 		return Engine.Prefab(root);
 	}
 

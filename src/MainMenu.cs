@@ -8,6 +8,7 @@ public class MainMenu : MonoBehaviour {
 	public GameObject	_SoundOff;
 	public GameObject	_StoreScreen;
 	private GameObject _cloneStoreScreen;
+	public GameObject	_OptionScreen;
 	public int[] 		_EnvironmentUnlockLevel;
 	public GameObject	_InstructionPanel;
 	public GameObject	_pleasewaitText;
@@ -93,6 +94,10 @@ public class MainMenu : MonoBehaviour {
 		m_isStorePage = true;
 		m_isInstructionPage = false;
 		_cloneStoreScreen = Instantiate (_StoreScreen);
+	}
+
+	public void OnOptionClicked() {
+		Instantiate (_OptionScreen);
 	}
 	
 	public void OnBtnClicked(int index) {

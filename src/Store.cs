@@ -63,6 +63,13 @@ public class Store : MonoBehaviour {
 		mPrevScreen = null;
 	}
 
+	public void OnInAppClicked()
+	{
+		GameObject inAppObj = Instantiate (_InAppScreen) as GameObject;
+		inAppObj.GetComponent<InAppScreen> ()._calledScreen = this.gameObject;
+		this.gameObject.SetActive (false);
+	}
+
 	public void SetPreviousScreen(GameObject prevScreen)
 	{
 		mPrevScreen = prevScreen;

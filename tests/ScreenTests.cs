@@ -37,10 +37,12 @@ public class ScreenTests
 	public void OptionsSaveAndShowTheSwitchesAndBackRemovesThePanel()
 	{
 		var player = new Player();
-		string[] shows = Player.Shows(player.Play(Menu, "click Options", "click OptionSoundOn", "click VibrationOff", "show", "click OptionBack", "show"));
+		string[] shows = Player.Shows(player.Play(Menu, "click Options", "wait 0.1", "click OptionSoundOn", "click VibrationOff", "show", "click OptionBack", "show",
+			"click Options", "wait 0.1", "show"));
 		Assert.Contains("button OptionSoundOff", shows[0]);
 		Assert.Contains("button VibrationOn", shows[0]);
 		Assert.DoesNotContain("Option", shows[1].Replace("button Options", ""));
+		Assert.Contains("button OptionSoundOff at (640, 360)\nbutton VibrationOn", shows[2]);
 		Assert.Equal(("0", "1"), (player.Saved()["Sound"], player.Saved()["Vibration"]));
 	}
 

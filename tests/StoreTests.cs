@@ -86,11 +86,13 @@ public class StoreTests
 	public void CoinPacksAddCoinsAndCloseBackToTheStore()
 	{
 		var player = new Player();
-		string[] shows = Player.Shows(player.Play(Menu, "click Store", "wait 0.2", "click CoinPacks", "click Pack0", "click Pack2", "show", "click PacksClose", "show"));
+		string[] shows = Player.Shows(player.Play(Menu, "click Store", "wait 0.2", "click CoinPacks", "click Pack0", "click Pack2", "show", "click PacksClose", "wait 0.1", "show",
+			"click CoinPacks", "wait 0.1", "show", "click PacksClose", "click StoreBack"));
 		Assert.Contains("text PackCoins \"105000\"", shows[0]);
 		Assert.DoesNotContain("button WatchVideo", shows[0]);
 		Assert.DoesNotContain("PackCoins", shows[1]);
-		Assert.Contains("button WatchVideo", shows[1]);
+		Assert.Contains("text StoreCoins \"105000\"", shows[1]);
+		Assert.Contains("text PackCoins \"105000\"", shows[2]);
 		Assert.Equal("105000", player.Saved()["TotalCoins"]);
 	}
 }
