@@ -115,9 +115,9 @@ public class ResultScreen : MonoBehaviour {
 
 	public void OnRetryBtnClicked()
 	{
-		PlayerPrefs.SetInt ("BestDistance",0);
 		if (_IsCoinAnimationCompleted)
 		{
+			PlayerPrefs.SetInt ("BestDistance",0);
 			SceneManager.LoadScene ("GameScene");
 		}
 	}
@@ -206,11 +206,12 @@ public class ResultScreen : MonoBehaviour {
 	void Update () {
 
 		if (mScoreUpdate) {
-			// Each frame shows tempScore and then steps it by 5 if more than 20 coins were earned,
-			// else by 1. With 40 to 46, the label shows 40, 41 and so on up to 46, then the count
+			// Each frame shows tempScore, capped at totalCoins, and then steps it by 5 if more than
+			// 20 coins were earned, else by 1. With 40 to 46, the label shows 40, 41 and so on up to
+			// 46; with 345 to 386 it shows 345, 350 and so on up to 385, then 386. Then the count
 			// stops and the buttons unlock.
 			if (int.Parse(_CoinsTxt.text) < totalCoins) {
-				_CoinsTxt.text = tempScore.ToString ();
+				_CoinsTxt.text = (tempScore < totalCoins ? tempScore : totalCoins).ToString ();
 				tempScore += (iEarnedCoinsCount > 20 ? 5 : 1);
 			} else {
 				_IsCoinAnimationCompleted = true;

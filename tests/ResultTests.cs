@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class ResultTests
@@ -31,6 +32,19 @@ public class ResultTests
 	}
 
 	[Fact]
+	public void ABigPayoutCountsInFivesAndEndsOnTheSavedTotal()
+	{
+		var player = new Player { Seed = 2 }.Prefs("TotalCoins", "845", "BestLevel", 8, "Theme2", 1);
+		string[] round = GameTests.Hit("wait 12", "click TapButton", "wait 5", "click TapButton", "wait 5", "click TapButton", "wait 5", "click TapButton", "wait 8", "show",
+			"click DoubleCoins", "wait 3", "show");
+		string[] shows = Player.Shows(player.Play(new[] { "wait 1.2", "click Store", "wait 0.2", "click BuyButton", "click StoreBack" }.Concat(round).Select(l => l.Replace("Theme1", "Theme2")).ToArray()));
+		Assert.Contains("text EarnedCoins \"22\"", shows[0]);
+		Assert.Contains("text TotalCoins \"367\"", shows[0]);
+		Assert.Contains("text TotalCoins \"389\"", shows[1]);
+		Assert.Equal("389", player.Saved()["TotalCoins"]);
+	}
+
+	[Fact]
 	public void AWatchedVideoPaysTheRoundsCoinsAgain()
 	{
 		var player = new Player();
@@ -57,6 +71,15 @@ public class ResultTests
 		output = player.Play(GameTests.ToResults("wait 3", "click Retry", "wait 0.5", "show"));
 		Assert.Contains("button TapButton", Player.Shows(output)[0]);
 		Assert.Equal("0", player.Saved()["BestDistance"]);
+	}
+
+	[Fact]
+	public void ARetryIgnoredDuringThePayoutKeepsTheRoundsDistance()
+	{
+		var player = new Player();
+		string output = player.Play(GameTests.ToResults("wait 0.5", "click Retry", "wait 3", "click ResultStore", "wait 0.2", "click StoreBack", "wait 0.2", "show"));
+		Assert.Contains("text Distance \"665\"", output);
+		Assert.Equal("665", player.Saved()["BestDistance"]);
 	}
 
 	[Fact]
