@@ -156,7 +156,6 @@ static class Scenes
 		Btn("CloseInstructions", menu._InstructionPanel, menu, "OnInstructionCloseBtnClicked");
 		menu._pleasewaitText = Off(Label("PleaseWait", canvas, "Please wait...", 640, 200).gameObject);
 		GameObject options = Ui("OptionsPanel", null, 640, 360);
-		options.AddComponent<Canvas>();
 		Btn("Options", canvas, menu, "OnOptionClicked", null, 1100, 650);
 		Option option = options.AddComponent<Option>();
 		option._SoundOn = Go(Btn("OptionSoundOn", options, option, "SoundClicked", false));
@@ -203,7 +202,6 @@ static class Scenes
 		batTab.watchVideoImage = Pic("WatchVideo", 64, 64);
 		store._BatTab = tab;
 		GameObject packs = Ui("InAppScreen", null, 640, 360);
-		packs.AddComponent<Canvas>();
 		InAppScreen inApp = packs.AddComponent<InAppScreen>();
 		inApp._CoinsTxt = Label("PackCoins", packs, "0");
 		for (int i = 0; i < 3; i++)

@@ -5,6 +5,8 @@ public class GameTests
 {
 	const string Menu = "wait 1.2";
 	static readonly string[] Swipe = { "wait 0.5", "press 100 50", "drag 1200 700 1", "release", "press 20 700", "release" };
+	/// <summary>From the menu, buys the Strong Bat for 500 coins, which selects it.</summary>
+	public static readonly string[] Buy = { Menu, "click Store", "wait 0.2", "click BuyButton", "click StoreBack" };
 
 	/// <summary>Theme 1 from the menu, a tap, then a swipe across the screen that meets the tossed ball.</summary>
 	public static string[] Hit(params string[] after)
@@ -87,7 +89,7 @@ public class GameTests
 		var plain = new Player();
 		plain.Play(Hit("wait 8"));
 		var strong = new Player().Prefs("TotalCoins", "500");
-		strong.Play(new[] { Menu, "click Store", "wait 0.2", "click BuyButton", "click StoreBack" }.Concat(Hit("wait 8")).ToArray());
+		strong.Play(Buy.Concat(Hit("wait 8")).ToArray());
 		Assert.Equal(665, Distance(plain));
 		Assert.Equal(1075, Distance(strong));
 	}
@@ -143,14 +145,13 @@ public class GameTests
 	[Fact]
 	public void TheMaxDistanceOfThemeOneAndTheBorderEndAShot()
 	{
-		string[] buy = { Menu, "click Store", "wait 0.2", "click BuyButton", "click StoreBack" };
 		var player = new Player { Seed = 4 }.Prefs("TotalCoins", "500");
-		string output = player.Play(buy.Concat(Hit("wait 12", "show")).ToArray());
+		string output = player.Play(Buy.Concat(Hit("wait 12", "show")).ToArray());
 		Assert.Contains("text Comment \"2000 ft \\nMax Distance \\nReached in this Mode!\"", output);
 		Assert.Contains("text ScoreText \"2050\"", output);
 		Assert.Equal(2000, Distance(player));
 		player = new Player { Seed = 2 }.Prefs("TotalCoins", "500", "BestLevel", 8, "Theme2", 1);
-		output = player.Play(buy.Concat(Hit("wait 12", "show")).Select(l => l.Replace("Theme1", "Theme2")).ToArray());
+		output = player.Play(Buy.Concat(Hit("wait 12", "show")).Select(l => l.Replace("Theme1", "Theme2")).ToArray());
 		Assert.Contains("text ScoreText \"2250\"", output);
 		Assert.Contains("text Comment \"\"", output);
 		Assert.Equal(2250, Distance(player));

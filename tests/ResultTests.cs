@@ -37,7 +37,7 @@ public class ResultTests
 		var player = new Player { Seed = 2 }.Prefs("TotalCoins", "845", "BestLevel", 8, "Theme2", 1);
 		string[] round = GameTests.Hit("wait 12", "click TapButton", "wait 5", "click TapButton", "wait 5", "click TapButton", "wait 5", "click TapButton", "wait 8", "show",
 			"click DoubleCoins", "wait 3", "show");
-		string[] shows = Player.Shows(player.Play(new[] { "wait 1.2", "click Store", "wait 0.2", "click BuyButton", "click StoreBack" }.Concat(round).Select(l => l.Replace("Theme1", "Theme2")).ToArray()));
+		string[] shows = Player.Shows(player.Play(GameTests.Buy.Concat(round).Select(l => l.Replace("Theme1", "Theme2")).ToArray()));
 		Assert.Contains("text EarnedCoins \"22\"", shows[0]);
 		Assert.Contains("text TotalCoins \"367\"", shows[0]);
 		Assert.Contains("text TotalCoins \"389\"", shows[1]);

@@ -20,7 +20,6 @@ namespace UnityEngine
 	public class PhysicsMaterial2D : Object
 	{
 		public float bounciness;
-		public float friction = 0.4f;
 	}
 
 	public class Rigidbody2D : Component
@@ -30,7 +29,6 @@ namespace UnityEngine
 		public float angularVelocity;
 		public float mass = 1f;
 		public float gravityScale = 1f;
-		public float drag;
 		internal Vector2 force;
 
 		public bool isKinematic
@@ -137,7 +135,7 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody2D b in Engine.Live().SelectMany(g => g.components.OfType<Rigidbody2D>()).Where(Dynamic).ToList())
 			{
-				b.velocity = (b.velocity + gravity * (b.gravityScale * dt) + b.force * (dt / b.mass)) * (1f / (1f + b.drag * dt));
+				b.velocity += gravity * (b.gravityScale * dt) + b.force * (dt / b.mass);
 				b.force = Vector2.zero;
 				b.transform.position += (Vector3)(b.velocity * dt);
 			}
@@ -202,8 +200,6 @@ namespace UnityEngine
 			float j = -(1 + (vn < -1f ? bounce : 0f)) * vn / (wa + wc);
 			Vector2 tangent = rel - n * vn;
 			float slide = tangent.magnitude, mu = 0.4f;
-			if (a.sharedMaterial != null)
-				mu = a.sharedMaterial.friction;
 			Vector2 impulse = n * j - (slide > 1e-6f ? tangent / slide * Math.Min(slide / (wa + wc), mu * j) : Vector2.zero);
 			if (wa > 0)
 				ra.velocity -= impulse * wa;
