@@ -177,7 +177,7 @@ static class Scenes
 		store._notEnoughText = Label("NotEnough", panel, "Not enough coins!");
 		store._watchVideoButton = Btn("WatchVideo", panel, store, "OnWatchVideoClicked");
 		Btn("StoreBack", panel, store, "BackClicked");
-		ScrollHandler scroll = Ui("BatList", panel).AddComponent<ScrollHandler>();
+		ScrollHandler scroll = Ui("BatList", panel, 640, 360).AddComponent<ScrollHandler>();
 		scroll._ScrollContent = Ui("Content", scroll.gameObject);
 		HorizontalLayoutGroup layout = scroll._ScrollContent.AddComponent<HorizontalLayoutGroup>();
 		layout.padding.left = 20;

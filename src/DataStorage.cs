@@ -17,7 +17,7 @@ public class DataStorage : MonoBehaviour {
             
             Bats loadBat = Deserialize<Bats>(Path.Combine(Application.persistentDataPath, "bats.xml"));
             
-            for (var i = 0; i < loadBat._BatArray.Length; i++)
+            for (var i = 0; i < loadBat._BatArray.Length && i < _Bats._BatArray.Length; i++)
             {
                 _Bats._BatArray[i]._Power = loadBat._BatArray[i]._Power;
                 _Bats._BatArray[i]._Strength = loadBat._BatArray[i]._Strength;
@@ -33,11 +33,11 @@ public class DataStorage : MonoBehaviour {
     public static T Deserialize<T>(string path)
     {
         var serializer = new XmlSerializer(typeof(T));
-        var reader = new StreamReader(path);
+        using var reader = new StreamReader(path);
         var settings = new XmlReaderSettings();
         settings.DtdProcessing = DtdProcessing.Prohibit;
         settings.XmlResolver = null;
-        var xmlReader = XmlReader.Create(reader.BaseStream, settings);
+        using var xmlReader = XmlReader.Create(reader.BaseStream, settings);
        T _T = (T)serializer.Deserialize(xmlReader);
         xmlReader.Close();
         reader.Close();
@@ -75,7 +75,7 @@ SaveDataToXML();
     void SaveDataToXML()
     {
         var serializer = new XmlSerializer(typeof(Bats));
-        var stream = new StreamWriter(Path.Combine(Application.persistentDataPath, "bats.xml"));
+        using var stream = new StreamWriter(Path.Combine(Application.persistentDataPath, "bats.xml"));
         serializer.Serialize(stream.BaseStream, _Bats);
         stream.Close();
     }

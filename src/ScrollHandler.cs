@@ -40,7 +40,7 @@ public class ScrollHandler : MonoBehaviour {
 	void  ScrollEnd()
 	{
 		int count;
-		var pos = _ScrollContent.transform.position.x;
+		var pos = _ScrollContent.transform.localPosition.x;
 		for(count = 0; count < mPagePos.Length; ++count)
 		{
 			var val = Mathf.Abs (pos);

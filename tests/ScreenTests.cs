@@ -55,7 +55,7 @@ public class ScreenTests
 		Assert.Contains("<coins>500</coins>\n    <isLocked>false</isLocked>", saved.Replace("\r", ""));
 		Assert.Contains("<selectedBat>1</selectedBat>", saved);
 		string output = player.Play(Menu, "click Store", "wait 0.2", "show");
-		Assert.Contains("text Price \"500\" at (0, 0)\ntext Selected", output);
+		Assert.Contains("text Price \"500\" at (640, 360)\ntext Selected", output);
 	}
 
 	[Fact]
