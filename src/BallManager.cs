@@ -66,7 +66,7 @@ public class BallManager : MonoBehaviour
 		GameplayManager.Instance._GameplayHUD.EnableTap(true);
 		GameplayManager.Instance._GameplayHUD._InscreaseSpeedObj.SetActive(false);
 		GameObject.Find("Main Camera").GetComponent<ViewportHandler>().enabled = true;
-		float aspect = (float)Screen.width / (float)Screen.height;
+		float aspect = (float)Screen.width / Screen.height;
 		if (aspect < 1.5f)
 		{
 			GameObject.Find("Main Camera").transform.position = new Vector3(0, 1, -10);

@@ -56,7 +56,7 @@ public class EnvironmentHandler : MonoBehaviour {
 				}
 			}
 
-			GameObject go = (GameObject)Instantiate (_Property);
+			GameObject go = Instantiate (_Property);
 			go.GetComponent<SpriteRenderer> ().sprite = (Sprite) collect [index];
 			propertyList.Add (go);
 			Vector3 position = _Property.transform.position;

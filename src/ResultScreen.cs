@@ -97,7 +97,7 @@ public class ResultScreen : MonoBehaviour {
 	{
 		if (_IsCoinAnimationCompleted)
 		{
-			GameObject storeObj = Instantiate (_StoreScreen) as GameObject;
+			GameObject storeObj = Instantiate (_StoreScreen);
 			storeObj.GetComponent<Store> ().SetPreviousScreen (this.gameObject);
 			// The screen is hidden, not destroyed, so Store.BackClicked can reactivate it, which
 			// runs OnEnable again.
@@ -163,7 +163,7 @@ public class ResultScreen : MonoBehaviour {
 			count = 0;
 		} else {
 			SoundHandler.Instance.PlayCoinSound ();
-			var coinTween = Instantiate (_coinImage) as GameObject;
+			var coinTween = Instantiate (_coinImage);
 			coinTween.transform.parent = _empatyObject.transform;
 			coinTween.transform.position = _empatyObject.transform.position;
 

@@ -22,7 +22,7 @@ public class ScreenPatternHandler : MonoBehaviour {
 		// Needs at least two entries in _Patterns and five in _PatternPointers.
 		for(int i = 0; i < 14; i++)
 		{
-			GameObject pattern = (GameObject)Instantiate(_Patterns[1]);
+			GameObject pattern = Instantiate(_Patterns[1]);
 			// Only the first-row copy of each column is kept in the list; the list exists to space
 			// the next column from the one before it.
 			patternList.Add(pattern);
@@ -40,23 +40,23 @@ public class ScreenPatternHandler : MonoBehaviour {
 
 			pattern.transform.position = randPos;
 			
-			GameObject pattern1 = (GameObject)Instantiate(_Patterns[1]);
+			GameObject pattern1 = Instantiate(_Patterns[1]);
 			
 			// Each later copy reuses the column's x and takes only the pointer's y.
 			randPos.y = _PatternPointers[1].transform.position.y;
 			pattern1.transform.position = randPos;
 			
-			GameObject pattern2 = (GameObject)Instantiate(_Patterns[1]);
+			GameObject pattern2 = Instantiate(_Patterns[1]);
 			
 			randPos.y = _PatternPointers[2].transform.position.y;
 			pattern2.transform.position = randPos;
 			
-			GameObject pattern3 = (GameObject)Instantiate(_Patterns[1]);
+			GameObject pattern3 = Instantiate(_Patterns[1]);
 			
 			randPos.y = _PatternPointers[3].transform.position.y;
 			pattern3.transform.position = randPos;
 			
-			GameObject pattern4 = (GameObject)Instantiate(_Patterns[1]);
+			GameObject pattern4 = Instantiate(_Patterns[1]);
 			
 			randPos.y = _PatternPointers[4].transform.position.y;
 			pattern4.transform.position = randPos;

@@ -39,7 +39,7 @@ public class Store : MonoBehaviour {
 	{
 		for(int i= 0; i < _Bats._BatArray.Length;i++)
 		{
-			GameObject temp = (GameObject)Instantiate(_BatTab);
+			GameObject temp = Instantiate(_BatTab);
 			// Clones share the template's parent, so they join the same layout as the template.
 			temp.transform.SetParent (_BatTab.transform.parent);
 			temp.transform.localScale = Vector3.one;
@@ -65,7 +65,7 @@ public class Store : MonoBehaviour {
 
 	public void OnInAppClicked()
 	{
-		GameObject inAppObj = Instantiate (_InAppScreen) as GameObject;
+		GameObject inAppObj = Instantiate (_InAppScreen);
 		inAppObj.GetComponent<InAppScreen> ()._calledScreen = this.gameObject;
 		this.gameObject.SetActive (false);
 	}
