@@ -125,7 +125,7 @@ public class GameplayHUD : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("BestLevel") >= 12 && PlayerPrefs.GetInt ("Theme3") == 0) {
 			PlayerPrefs.SetInt ("Theme3", 1);
 			themeUnlockedPanel.SetActive(true);
-			themeUnlockedPanel.gameObject.transform.GetChild (0).GetComponent<Image> ().sprite = _theme3Sprite;
+			themeUnlockedPanel.transform.GetChild (0).GetComponent<Image> ().sprite = _theme3Sprite;
 		}
 	}
 

@@ -27,8 +27,8 @@ public class MoveOnPathScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		float distance = Vector3.Distance (pointsArray [currentWayPointID].transform.position, transform.position);
-		transform.position = Vector3.MoveTowards(transform.position, pointsArray[currentWayPointID].transform.position, Time.deltaTime * speed);
+		float distance = Vector3.Distance (pointsArray [currentWayPointID].position, transform.position);
+		transform.position = Vector3.MoveTowards(transform.position, pointsArray[currentWayPointID].position, Time.deltaTime * speed);
 		if (distance <= reachDistance) {
 			if(currentWayPointID < pointsArray.Length - 1)
 				currentWayPointID++;

@@ -39,7 +39,7 @@ public class PauseScreen : MonoBehaviour {
 	}
 
 	public void OnHomeClicked() {
-		_QuitPanel.gameObject.SetActive (true);
+		_QuitPanel.SetActive (true);
 	}
 
 	public void OnYesButtonClicked() {
@@ -51,7 +51,7 @@ public class PauseScreen : MonoBehaviour {
 	}
 
 	public void OnNoButtonClicked() {
-		_QuitPanel.gameObject.SetActive (false);
+		_QuitPanel.SetActive (false);
 		this.gameObject.SetActive (false);
 		Time.timeScale = PlayerPrefs.GetFloat ("TimeScaleValue");
 		GameplayManager.Instance._GameplayHUD._PauseObj.SetActive (true);

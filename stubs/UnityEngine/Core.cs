@@ -73,7 +73,6 @@ namespace UnityEngine
 
 		public string tag { get; set; } = "Untagged";
 		public Transform transform { get { return mTransform; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
