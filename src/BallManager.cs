@@ -80,9 +80,7 @@ public class BallManager : MonoBehaviour
 			GameObject.Find("Main Camera").transform.position = new Vector3(0, 0.0f, -10);
 		}
 
-		int env = 0;
-
-		env = PlayerPrefs.GetInt("Environment");
+		int env = PlayerPrefs.GetInt("Environment");
 		if (env == 1)
 		{
 			mCurrentMaxDistance = _EnvMaxDistances[env - 1];
@@ -261,8 +259,7 @@ public class BallManager : MonoBehaviour
 			GameObject score = Instantiate(_BalloonBlast);
 			score.transform.position = transform.position;
 
-			GameObject scoreEffect;
-			scoreEffect = Instantiate(_ScoreEffect);
+			GameObject scoreEffect = Instantiate(_ScoreEffect);
 			scoreEffect.GetComponent<ScoreEffect>().SetScore(50, gameObject.transform.position, 30);
 			ScoreHandler.Instance.Score += 50;
 			SoundHandler.Instance.PlayBalloonHit();
@@ -282,8 +279,7 @@ public class BallManager : MonoBehaviour
 				if (stayCount > 20)
 				{
 					gameOver = true;
-					GameObject GroundParticle;
-					GroundParticle = Instantiate(_GroundHitParticle);
+					GameObject GroundParticle = Instantiate(_GroundHitParticle);
 					GroundParticle.transform.position = transform.position;
 					Destroy(GroundParticle, 1.0f);
 					Vector3 camPos = GameObject.Find("BridgeCam").transform.position;
@@ -311,8 +307,7 @@ public class BallManager : MonoBehaviour
 		}
 		if (collision.transform.tag == "Property" && !IsPropertyTouched)
 		{
-			GameObject GroundParticle;
-			GroundParticle = Instantiate(_GroundHitParticle);
+			GameObject GroundParticle = Instantiate(_GroundHitParticle);
 			GroundParticle.transform.position = transform.position;
 			IsPropertyTouched = true;
 			Destroy(GroundParticle, 1.0f);
@@ -404,8 +399,7 @@ public class BallManager : MonoBehaviour
 
 			if (!IsMaxDistanceReached)
 			{
-				GameObject scoreEffect;
-				scoreEffect = Instantiate(_ScoreEffect);
+				GameObject scoreEffect = Instantiate(_ScoreEffect);
 				scoreEffect.GetComponent<ScoreEffect>().SetScore(shotScore, gameObject.transform.position, 150);
 			}
 

@@ -9,9 +9,7 @@ public class BatDataUpdate : MonoBehaviour
 	public Text _BatName;
 	public virtual void SetUpdateData(BatData batData)
 	{
-		Sprite img;
-		img = batData._Bat;
-		_Bat.sprite = img;
+		_Bat.sprite = batData._Bat;
 		_BatName.text = batData._BatName;
 		_PowerProgress.fillAmount = batData._Power / 3;
 		_StrengthProgress.fillAmount = batData._Strength / 3;

@@ -18,24 +18,19 @@ public class ButtonAnimation : MonoBehaviour {
         StartCoroutine(Scale());
     }
 	IEnumerator Scale () {
-        float timer = 0f;
         while (true)
         {
             while (maxSize > this.transform.localScale.x)
             {
-                timer += Time.deltaTime;
-                this.transform.localScale += new Vector3(1, 1, 1) * Time.deltaTime * growFactor;
+                this.transform.localScale += Vector3.one * Time.deltaTime * growFactor;
                 yield return null;
             }
             yield return new WaitForSeconds(waitTime);
-            timer = 0;
             while (1.0f < this.transform.localScale.x)
             {
-                timer += Time.deltaTime;
-                this.transform.localScale -= new Vector3(1, 1, 1) * Time.deltaTime * growFactor;
+                this.transform.localScale -= Vector3.one * Time.deltaTime * growFactor;
                 yield return null;
             }
-            timer = 0;
             yield return new WaitForSeconds(waitTime);
 
         }

@@ -38,10 +38,7 @@ public class DataStorage : MonoBehaviour {
         settings.DtdProcessing = DtdProcessing.Prohibit;
         settings.XmlResolver = null;
         using var xmlReader = XmlReader.Create(reader.BaseStream, settings);
-       T _T = (T)serializer.Deserialize(xmlReader);
-        xmlReader.Close();
-        reader.Close();
-        return _T;
+        return (T)serializer.Deserialize(xmlReader);
     }
 
     void OnApplicationQuit()
@@ -77,6 +74,5 @@ SaveDataToXML();
         var serializer = new XmlSerializer(typeof(Bats));
         using var stream = new StreamWriter(Path.Combine(Application.persistentDataPath, "bats.xml"));
         serializer.Serialize(stream.BaseStream, _Bats);
-        stream.Close();
     }
 }

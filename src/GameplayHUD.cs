@@ -91,7 +91,6 @@ public class GameplayHUD : MonoBehaviour {
 			int levelProgess = PlayerPrefs.GetInt ("LevelProgress");
 
 			if (levelProgess == _LevelHitCount [totalHitCount]) {
-				levelProgess = 0;
 				PlayerPrefs.SetInt ("LevelProgress", 0);
 				PlayerPrefs.SetInt ("Level", PlayerPrefs.GetInt ("Level") + 1);
 

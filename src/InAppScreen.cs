@@ -25,8 +25,7 @@ public class InAppScreen : MonoBehaviour {
 	}
 
 	private void SetCoins() {
-		string coins = PlayerPrefs.GetString ("TotalCoins");
-		_CoinsTxt.text = coins;
+		_CoinsTxt.text = PlayerPrefs.GetString ("TotalCoins");
 	}
 
 	public void OnClose() {

@@ -124,8 +124,7 @@ public class ResultScreen : MonoBehaviour {
 
 	void SetCoins()
 	{
-		string strCoins = PlayerPrefs.GetString ("TotalCoins");
-		_CoinsTxt.text = strCoins;				//number will be display using this text
+		_CoinsTxt.text = PlayerPrefs.GetString ("TotalCoins");
 	}
 
 	public void DoubleCoinsBtnClicked()

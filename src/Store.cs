@@ -102,8 +102,7 @@ public class Store : MonoBehaviour {
 	}
 	public void SetCoins()
 	{
-		string strCoins = PlayerPrefs.GetString ("TotalCoins");
-		_CoinsTxt.text = strCoins;		//number will be display using this text
+		_CoinsTxt.text = PlayerPrefs.GetString ("TotalCoins");
 	}
 
 	public void SetSelectedBat(int selected)
