@@ -256,8 +256,8 @@ public class BallManager : MonoBehaviour
 		{
 
 			collision.transform.gameObject.SetActive(false);
-			GameObject score = Instantiate(_BalloonBlast);
-			score.transform.position = transform.position;
+			GameObject balloonBlast = Instantiate(_BalloonBlast);
+			balloonBlast.transform.position = transform.position;
 
 			GameObject scoreEffect = Instantiate(_ScoreEffect);
 			scoreEffect.GetComponent<ScoreEffect>().SetScore(50, gameObject.transform.position, 30);

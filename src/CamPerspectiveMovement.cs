@@ -20,20 +20,20 @@ public class CamPerspectiveMovement : MonoBehaviour {
 	void Update () {
 		if(isStartCameraMovement)
 		{
-		var objPos = cam.position;
-		var objx = obj.position.y * multiplierValZ;
-		objPos.y = obj.position.y* multiplierValY;
-		objPos.x = obj.position.x* multiplierValX;
-		objPos.z = -10 - (objx * 1.6f);
-		if(objPos.y <0)
+		var camPos = cam.position;
+		var zOffset = obj.position.y * multiplierValZ;
+		camPos.y = obj.position.y* multiplierValY;
+		camPos.x = obj.position.x* multiplierValX;
+		camPos.z = -10 - (zOffset * 1.6f);
+		if(camPos.y <0)
 		{
-		objPos.y = 0;
+		camPos.y = 0;
 		}
-		if(objPos.x <0)
+		if(camPos.x <0)
 		{
-		objPos.x = 0;
+		camPos.x = 0;
 		}
-		cam.position = objPos;
+		cam.position = camPos;
 		}
 	}
 }

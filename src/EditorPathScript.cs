@@ -8,16 +8,16 @@ public class EditorPathScript : MonoBehaviour {
 	
 	}
 	
-	Transform[] theArray ;
+	Transform[] children ;
 		   public List<Transform> path_objs = new List<Transform>();
 	void OnDrawGizmos()
 	{
 	
-		theArray = GetComponentsInChildren<Transform>(); 
+		children = GetComponentsInChildren<Transform>(); 
 		path_objs.Clear();
 					
 					
-					  foreach (Transform       path_obj in theArray) {
+					  foreach (Transform       path_obj in children) {
 							if( path_obj != transform)
 							{
 						   path_objs.Add(path_obj);

@@ -43,11 +43,11 @@ public class EnvironmentHandler : MonoBehaviour {
 	}
 
 	private void SetProperties(int environmentNo) {
-		Object[] collect = Resources.LoadAll ("Properties/" + environmentNo, typeof(Sprite));
+		Object[] sprites = Resources.LoadAll ("Properties/" + environmentNo, typeof(Sprite));
 
-		for (int i = 0; i < (collect.Length * 12); i++) {
+		for (int i = 0; i < (sprites.Length * 12); i++) {
 			
-			int index = i % collect.Length;
+			int index = i % sprites.Length;
 			if (index == 0) {
 				if (!firstTime) {
 					firstTime = true;
@@ -57,7 +57,7 @@ public class EnvironmentHandler : MonoBehaviour {
 			}
 
 			GameObject go = Instantiate (_Property);
-			go.GetComponent<SpriteRenderer> ().sprite = (Sprite) collect [index];
+			go.GetComponent<SpriteRenderer> ().sprite = (Sprite) sprites [index];
 			propertyList.Add (go);
 			Vector3 position = _Property.transform.position;
 

@@ -9,10 +9,10 @@ public class HandMoveScript : MonoBehaviour {
 	public GameObject pointB;
 
 	void OnEnable() {
-		StartCoroutine (MoveTPosition ());
+		StartCoroutine (MoveToPosition ());
 	}
 
-	IEnumerator MoveTPosition() {
+	IEnumerator MoveToPosition() {
 		float elapsedTime = 0.0f;
 
 		while (elapsedTime < speed) {
@@ -22,6 +22,6 @@ public class HandMoveScript : MonoBehaviour {
 		}
 
 		this.transform.position = pointA.transform.position;
-		StartCoroutine (MoveTPosition ());
+		StartCoroutine (MoveToPosition ());
 	}
 }

@@ -27,39 +27,39 @@ public class ScreenPatternHandler : MonoBehaviour {
 			// the next column from the one before it.
 			patternList.Add(pattern);
 			
-			Vector3 randPos = _PatternPointers[0].position;
+			Vector3 patternPos = _PatternPointers[0].position;
 			
 			if(patternList.Count > 1)
 			{	
-				randPos = patternList[patternList.Count-2].transform.position;
+				patternPos = patternList[patternList.Count-2].transform.position;
 				// The gap adds 7 × bounds.max.x for the new sprite and for the previous one; with
 				// 0.5 for each, the columns sit 3.5 + 3.5 = 7 units apart.
-				randPos.x += ((patternList[patternList.Count-1].GetComponent<SpriteRenderer>().sprite.bounds.max.x * 3.5f)*2)
+				patternPos.x += ((patternList[patternList.Count-1].GetComponent<SpriteRenderer>().sprite.bounds.max.x * 3.5f)*2)
 					+ ((patternList[patternList.Count-2].GetComponent<SpriteRenderer>().sprite.bounds.max.x * 3.5f)*2);
 			}
 
-			pattern.transform.position = randPos;
+			pattern.transform.position = patternPos;
 			
 			GameObject pattern1 = Instantiate(_Patterns[1]);
 			
 			// Each later copy reuses the column's x and takes only the pointer's y.
-			randPos.y = _PatternPointers[1].position.y;
-			pattern1.transform.position = randPos;
+			patternPos.y = _PatternPointers[1].position.y;
+			pattern1.transform.position = patternPos;
 			
 			GameObject pattern2 = Instantiate(_Patterns[1]);
 			
-			randPos.y = _PatternPointers[2].position.y;
-			pattern2.transform.position = randPos;
+			patternPos.y = _PatternPointers[2].position.y;
+			pattern2.transform.position = patternPos;
 			
 			GameObject pattern3 = Instantiate(_Patterns[1]);
 			
-			randPos.y = _PatternPointers[3].position.y;
-			pattern3.transform.position = randPos;
+			patternPos.y = _PatternPointers[3].position.y;
+			pattern3.transform.position = patternPos;
 			
 			GameObject pattern4 = Instantiate(_Patterns[1]);
 			
-			randPos.y = _PatternPointers[4].position.y;
-			pattern4.transform.position = randPos;
+			patternPos.y = _PatternPointers[4].position.y;
+			pattern4.transform.position = patternPos;
 		}
 	}
 }

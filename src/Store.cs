@@ -39,13 +39,13 @@ public class Store : MonoBehaviour {
 	{
 		for(int i= 0; i < _Bats._BatArray.Length;i++)
 		{
-			GameObject temp = Instantiate(_BatTab);
+			GameObject batTab = Instantiate(_BatTab);
 			// Clones share the template's parent, so they join the same layout as the template.
-			temp.transform.SetParent (_BatTab.transform.parent);
-			temp.transform.localScale = Vector3.one;
-			temp.SetActive (true);
-			temp.GetComponent<StoreBatTab>().SetUpdateData(_Bats._BatArray[i]);
-			_BatList.Add(temp);
+			batTab.transform.SetParent (_BatTab.transform.parent);
+			batTab.transform.localScale = Vector3.one;
+			batTab.SetActive (true);
+			batTab.GetComponent<StoreBatTab>().SetUpdateData(_Bats._BatArray[i]);
+			_BatList.Add(batTab);
 		}
 		// The template goes only after all clones exist. _BatList order matches _BatArray order,
 		// because SetSelectedBat and BuyClicked use the same index into both.
